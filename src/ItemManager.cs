@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ItemManager : MonoBehaviour {
+    public GameObject GetTunel() {
+        return Instantiate(Resources.Load<GameObject>("Tunel"));
+    }
+}
