@@ -50,13 +50,13 @@ public class TLabelLocalize : MonoBehaviour{
 	private void Init()
 	{
 		_labels = new List<GameObject>();
-		// Only Russian and English map to their own files. Every other system language, including
-		// those with enum values and files here, falls back to English.
+		// Only Russian, English and Portuguese map to their own files. Every other system language,
+		// including those with enum values and files here, falls back to English.
 		switch(Application.systemLanguage.ToString())
 		{
 		case "Russian": Language = Language.RU; break;
 		case "English": Language = Language.EN; break;
-		case "Portugal": Language = Language.PT; break;
+		case "Portuguese": Language = Language.PT; break;
 		default: Language = Language.EN; break;
 		}
 	}
