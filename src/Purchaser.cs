@@ -107,9 +107,11 @@ public class Purchaser : MonoBehaviour, IStoreListener
                     string Json = (string)dicPayLoad["json"];
                     var dicGooglePlayReceipt = MiniJson.JsonDecode(Json) as Dictionary<string, object>;
                     int value = -1;
-                    int.TryParse((string)dicGooglePlayReceipt[purchaseState], NumberStyles.Any, new CultureInfo("en-US"), out value);
+                    int.TryParse(dicGooglePlayReceipt[purchaseState].ToString(), NumberStyles.Any, new CultureInfo("en-US"), out value);
                     if (value == 0)
                     {
+                        if (eventBuyADSSkip != null)
+                            eventBuyADSSkip();
                     }
                 }
             }
@@ -153,6 +155,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
         Debug.Log("OnInitialized: PASS");
         m_StoreController = controller;
         m_StoreExtensionProvider = extensions;
+        CheckADSSkip();
     }
     public void OnInitializeFailed(InitializationFailureReason error)
     {
