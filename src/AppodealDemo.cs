@@ -10,7 +10,8 @@ public class AppodealDemo : MonoBehaviour, IInterstitialAdListener, IRewardedVid
     const int counterMFB_CONST = 4;
     /// <summary>
     /// The caller sets this before a rewarded video meant for the bonus life. It is cleared when
-    /// that reward is paid, so later rewards go to coins.
+    /// that reward is paid, or when that video is closed before it finishes, so later rewards go
+    /// to coins.
     /// </summary>
     public bool isLifeRevertBonusWait = false; 
     private void Awake()
@@ -198,6 +199,12 @@ public class AppodealDemo : MonoBehaviour, IInterstitialAdListener, IRewardedVid
     public void onRewardedVideoClosed(bool isFinished)
     {        
         AppMetrica.Instance.ReportEvent("ads: Rewarded Video closed, finished:" + isFinished);
+        if (!isFinished && isLifeRevertBonusWait)
+        {
+            isLifeRevertBonusWait = false;
+            if (eventTakeBonusRewardBreak != null)
+                eventTakeBonusRewardBreak();
+        }
     }
 
     public void onRewardedVideoFinished(int amount, string name)

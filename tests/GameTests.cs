@@ -154,15 +154,23 @@ public class GameTests {
     [Fact]
     public void BonusRewardClearsItsFlag() {
         AppodealDemo ads = Start().appodealDemo;
-        int bonus = 0, money = 0;
+        int bonus = 0, money = 0, breaks = 0;
         ads.eventTakeBonusReward += () => bonus++;
         ads.eventTakeMoneyReward += () => money++;
+        ads.eventTakeBonusRewardBreak += () => breaks++;
         ads.isLifeRevertBonusWait = true;
         ads.showRewardedVideo();
         Assert.Equal(1, bonus);
         Assert.False(ads.isLifeRevertBonusWait);
         ads.showRewardedVideo();
         Assert.Equal(1, money);
+        // The player closes the bonus-life video early: the wait breaks, and the next reward is coins.
+        ads.isLifeRevertBonusWait = true;
+        ads.onRewardedVideoClosed(false);
+        Assert.Equal(1, breaks);
+        ads.showRewardedVideo();
+        Assert.Equal(1, bonus);
+        Assert.Equal(2, money);
     }
 
     [Fact]
