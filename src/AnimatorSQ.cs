@@ -40,18 +40,18 @@ public class AnimatorSQ: MonoBehaviour {
         } else if (skinType == SkinType.cj) {
             goPlayerPrefab = Resources.Load<GameObject>(dirPathRes + "/" + pathSkinCJ);
         }
-        GameObject gameobject = GameObject.Instantiate(goPlayerPrefab) as GameObject;
+        GameObject gameobject = GameObject.Instantiate(goPlayerPrefab);
         animator = gameobject.GetComponent<Animator>();
         animatorScript = gameobject.GetComponent<AnimatorScript>();
         gameobject.transform.SetParent(transform);
         gameobject.transform.localPosition = Vector3.zero;
         if (IsDoneBuy() == false) {
             int count = animatorScript.goPlayer.GetComponent<Renderer>().materials.Length;
-            Material[] materialsp = new Material[count];
+            Material[] materials = new Material[count];
             for (int i = 0; i < count; i++) {
-                materialsp[i] = materialBlack;
+                materials[i] = materialBlack;
             }
-            animatorScript.goPlayer.GetComponent<Renderer>().materials = materialsp;
+            animatorScript.goPlayer.GetComponent<Renderer>().materials = materials;
         }
     }
 
@@ -98,7 +98,6 @@ public class AnimatorSQ: MonoBehaviour {
     }
 
     public bool IsDoneBuy() {
-        bool flag = false;
         if (indexSkin == 0) {
             return Singleton<SaveManager>.Instance.saveUse.skinPlayer0;
         }
@@ -108,7 +107,7 @@ public class AnimatorSQ: MonoBehaviour {
         if (indexSkin == 2) {
             return Singleton<SaveManager>.Instance.saveUse.skinPlayer2;
         }
-        return flag;
+        return false;
     }
 
     public bool IsCurrentSelection() {
