@@ -16,7 +16,7 @@ public class Tunel : MonoBehaviour {
 	/// </summary>
 	private const int COUNT_TUNELS_ALL = 9;
 	private const int COUNT_TUNELS_UPPER = 2;
-	private const float SIZE_BLOCK_ROOM = 1*37.9080f;
+	private const float SIZE_BLOCK_ROOM = 37.9080f;
 
 	public void StartCustom () {
 		framesTunel = new List<GameObject> ();
