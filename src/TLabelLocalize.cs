@@ -133,22 +133,22 @@ public class TLabelLocalize : MonoBehaviour{
 		string text = dataTextAsset;
 		// One entry per line in the form key\text. A line without a backslash is logged and
 		// skipped. Extra backslashes cut the text short at the second field.
-		string[] s = text.Split('\n');
+		string[] lines = text.Split('\n');
 		
 		if (dictionary_L != null){dictionary_L.Clear();}
 		
 		dictionary_L = new Dictionary <string, string>();
 		
-		for (int i = 0; i < s.Length; i++){
-			string[] a = s[i].Split('\\');	
-			if (a.Length < 2)
+		for (int i = 0; i < lines.Length; i++){
+			string[] fields = lines[i].Split('\\');	
+			if (fields.Length < 2)
 			{
-				Debug.Log ("Error Language: " + s[i]);
+				Debug.Log ("Error Language: " + lines[i]);
 			}
 			else
 			{
 				// Add throws on a duplicate key, which stops the rest of the file from loading.
-				dictionary_L.Add(a[0], a[1]);
+				dictionary_L.Add(fields[0], fields[1]);
 			}
 		}
 	}
