@@ -6,8 +6,8 @@ using UnityEngine;
 public class AppodealDemo : MonoBehaviour, IInterstitialAdListener, IRewardedVideoAdListener
 {
     string appKey = "APPODEAL_APP_KEY_PLACEHOLDER";
-    int counterMFB = 0;
-    const int counterMFB_CONST = 4;
+    int counterInterstitial = 0;
+    const int counterInterstitial_CONST = 4;
     /// <summary>
     /// The caller sets this before a rewarded video meant for the bonus life. It is cleared when
     /// that reward is paid, or when that video is closed before it finishes, so later rewards go
@@ -63,10 +63,10 @@ public class AppodealDemo : MonoBehaviour, IInterstitialAdListener, IRewardedVid
 
     public void showInterstitial()
     {
-        // counterMFB counts interstitials actually shown. After 4 of them, the next call tries a
-        // rewarded video instead. Example: calls one to four show interstitials, and the fifth
-        // shows a rewarded video and resets the count to 0.
-        if (counterMFB < counterMFB_CONST)
+        // counterInterstitial counts interstitials actually shown. After 4 of them, the next call
+        // tries a rewarded video instead. Example: calls one to four show interstitials, and the
+        // fifth shows a rewarded video and resets the count to 0.
+        if (counterInterstitial < counterInterstitial_CONST)
         {
             InterstitialStart();
         }
@@ -76,7 +76,7 @@ public class AppodealDemo : MonoBehaviour, IInterstitialAdListener, IRewardedVid
             {
                 // The count resets only when a rewarded video is loaded. Otherwise it stays at 4
                 // or more, and every later call tries the rewarded video first.
-                counterMFB = 0;               
+                counterInterstitial = 0;               
                 Appodeal.show(Appodeal.REWARDED_VIDEO);
             }
             else
@@ -92,7 +92,7 @@ public class AppodealDemo : MonoBehaviour, IInterstitialAdListener, IRewardedVid
         {
             // Only a loaded interstitial is counted, so unshown attempts do not bring the rewarded
             // video closer.
-            counterMFB += 1;
+            counterInterstitial += 1;
             Appodeal.show(Appodeal.INTERSTITIAL);
         }
         else
